@@ -31,7 +31,7 @@ public class Wind : MonoBehaviour {
         // Delsimo įmanoma vėjo sukimosi greičio pokyčio diapazoną
         directionChange += Random.value * 0.2f - 0.1f;
 
-        // Koreguojame vėjo sukimosi greitį su paprastai posūkio greičiui naudojamu poky-čio greičiu
+        // Koreguojame vėjo sukimosi greitį su paprastai posūkio greičiui naudojamu pokyčio greičiu
         direction += directionChange;
 
         // Apribojame maksimalų vėjo sukimosi greitį
